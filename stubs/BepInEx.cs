@@ -38,10 +38,12 @@ namespace BepInEx.Configuration
 {
     public class ConfigFile(string path)
     {
+        private readonly string[] lines = File.Exists(path) ? File.ReadAllLines(path) : [];
+
         // The value of the file's `Key = value` line for the key, else the default.
         public ConfigEntry<T> Bind<T>(string section, string key, T defaultValue, string description)
         {
-            foreach (var line in File.Exists(path) ? File.ReadAllLines(path) : [])
+            foreach (var line in lines)
                 if (line.Split('=', 2) is [var name, var value] && name.Trim() == key)
                     return new((T)Convert.ChangeType(value.Trim(), typeof(T)));
             return new(defaultValue);
