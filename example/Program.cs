@@ -1,4 +1,4 @@
-// Example start that does the hosts' part: loads the plugin as BepInEx does, lays out bags as the game does.
+// Example program that does the host's part: loads the plugin as BepInEx does, lays out bags as the game does.
 using System;
 using System.Reflection;
 using EmptyBag;
